@@ -1,0 +1,45 @@
+using UnityEngine;
+using Xunit;
+
+// The engine's state is static: one test at a time.
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+// Each test plays from the start, scene 0, with the player's commands.
+public abstract class Play
+{
+	protected readonly StringWriter output = new StringWriter ();
+	protected readonly Player player;
+
+	protected Play ()
+	{
+		Game.paused = false;
+		Game.audio = Game.music = Game.menu = true;
+		Application.levelToLoad = -1;
+		Application.quit = false;
+		Input.mousePosition = Vector3.zero;
+		Input.SetMouseButton (0, false);
+		Input.SetMouseButton (1, false);
+		Input.EndFrame ();
+		player = new Player (output);
+	}
+
+	protected void Run (params string[] commands)
+	{
+		foreach (var command in commands)
+			player.Command (command);
+	}
+
+	protected void StartGame () => Run ("hover StartButton", "click", "hover");
+
+	protected static GameObject Find (string name) => GameObject.all.Find (g => g.name == name);
+
+	protected static T Find<T> (string name) where T : Component => Find (name).GetComponent<T> ();
+
+	// What `show` prints of the objects whose name holds text.
+	protected string Show (string text)
+	{
+		output.GetStringBuilder ().Clear ();
+		Run ("show " + text);
+		return output.ToString ();
+	}
+}
