@@ -198,6 +198,7 @@ public class UIController : MonoBehaviour
 
 		if (isFired) {
 			if (Input.GetKeyDown (KeyCode.Y)) {
+				Game.Resume ();
 				Application.LoadLevel (1);
 			}
 
