@@ -7,16 +7,6 @@ public class ControlRoomTests : Play
 {
 	public ControlRoomTests () => StartGame ();
 
-	// Holds the left button on a lever and moves the mouse up by percent pixels.
-	protected void Lever (string name, int percent) => Run ("hover " + name, "down 0", "move 0 " + percent, "up 0", "move 0 0", "hover");
-
-	protected static bool Enabled (string text) => Find<Text> (text).enabled;
-
-	protected static int[] Burning () =>
-		Enumerable.Range (0, 4).Where (i => Find<FireController> ("FireController").fires [i].emissionRate == 70).ToArray ();
-
-	protected static void ContentBoss () => Find<BossMeter> ("BossMeter").reputationMultiplier = 0;
-
 	[Fact]
 	public void MouseTurnsTheCameraSmoothlyWithinItsRanges ()
 	{
