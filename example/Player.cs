@@ -81,7 +81,7 @@ public class Player
 			Show (arg ?? "");
 			break;
 		default:
-			output.WriteLine ("unknown command: " + line);
+			output.WriteLine ("not a command: " + line);
 			break;
 		}
 	}
@@ -145,7 +145,7 @@ public class Player
 				seen.Add ("at " + t.position);
 			if (t.eulerAngles.ToString () != Vector3.zero.ToString ())
 				seen.Add ("rot " + t.eulerAngles);
-			if (t.localScale.x != 1)
+			if (t.localScale.ToString () != "(1, 1, 1)")
 				seen.Add ("scale " + t.localScale);
 			var renderers = go.components.OfType<MeshRenderer> ();
 			if (renderers.Any ())
