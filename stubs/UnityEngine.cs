@@ -55,7 +55,7 @@ namespace UnityEngine
 
 		public T AddComponent<T> () where T : Component, new ()
 		{
-			var component = new T { gameObject = this, name = name };
+			var component = new T { gameObject = this };
 			if (component is Transform t) {
 				components.Remove (transform);
 				transform = t;
