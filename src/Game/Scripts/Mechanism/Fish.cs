@@ -21,8 +21,8 @@ public class Fish : MonoBehaviour
 			}
 		} else {
 			dist += speed * Time.deltaTime;
-			float posZ2 = transform.localPosition.z + speed * Time.deltaTime;
-			transform.localPosition = new Vector3 (transform.localPosition.x, transform.localPosition.y, posZ2);
+			float posZ = transform.localPosition.z + speed * Time.deltaTime;
+			transform.localPosition = new Vector3 (transform.localPosition.x, transform.localPosition.y, posZ);
 
 			if (dist >= distanceMax) {
 				dist = 0;

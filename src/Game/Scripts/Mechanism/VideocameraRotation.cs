@@ -24,10 +24,10 @@ public class VideocameraRotation : MonoBehaviour
 				}
 			} else {
 				dist += speed * Time.deltaTime;
-				float rotY2 = transform.localRotation.y + speed * Time.deltaTime;
-				Quaternion rot2 = transform.localRotation;
-				rot2.y = rotY2;
-				transform.localRotation = rot2;
+				float rotY = transform.localRotation.y + speed * Time.deltaTime;
+				Quaternion rot = transform.localRotation;
+				rot.y = rotY;
+				transform.localRotation = rot;
 
 				if (dist >= distanceMax) {
 					dist = 0;
