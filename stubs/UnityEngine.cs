@@ -20,8 +20,6 @@ namespace UnityEngine
 		public Transform transform => gameObject.transform;
 
 		public T GetComponent<T> () where T : Component => gameObject.GetComponent<T> ();
-
-		public Component GetComponent (Type type) => gameObject.GetComponent (type);
 	}
 
 	public class Behaviour : Component
@@ -65,8 +63,6 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T> () where T : Component => components.OfType<T> ().FirstOrDefault ();
-
-		public Component GetComponent (Type type) => components.FirstOrDefault (type.IsInstanceOfType);
 	}
 
 	// Positions and rotations are not nested: a parent only carries its children's activity.

@@ -34,7 +34,7 @@ public class CameraController : MonoBehaviour
 
 	public virtual void Start()
 	{
-		cam = GetComponent(typeof(Camera)) as Camera;
+		cam = GetComponent<Camera>();
 		Cursor.visible = false;
 		Cursor.lockState = CursorLockMode.Locked;
 	}

@@ -17,7 +17,7 @@ public class ColoredButton : MonoBehaviour
 
 	public virtual void Start()
 	{
-		audioSrc = GetComponent(typeof(AudioSource)) as AudioSource;
+		audioSrc = GetComponent<AudioSource>();
 		currentMaterial = UnityEngine.Random.Range(0, colorsMat.Length);
 		SetColor();
 		maintenancePanel.SetColoredButton(id, currentMaterial);

@@ -15,7 +15,7 @@ public class ColoredButtonIcon : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		rend = GetComponent(typeof(MeshRenderer)) as MeshRenderer;
+		rend = GetComponent<MeshRenderer>();
 	}
 
 	public virtual void Randomize()

@@ -17,7 +17,7 @@ public class CountdownLight : MonoBehaviour
 
 	public virtual void Start()
 	{
-		rend = GetComponent(typeof(MeshRenderer)) as MeshRenderer;
+		rend = GetComponent<MeshRenderer>();
 	}
 
 	public virtual void SetON()

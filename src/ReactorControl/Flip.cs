@@ -20,7 +20,7 @@ public class Flip : MonoBehaviour
 
 	public virtual void Start()
 	{
-		audioSrc = GetComponent(typeof(AudioSource)) as AudioSource;
+		audioSrc = GetComponent<AudioSource>();
 		maintenancePanel.SetFlip(id, status);
 	}
 

@@ -14,7 +14,7 @@ public class FlipIcon : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		rend = GetComponent(typeof(MeshRenderer)) as MeshRenderer;
+		rend = GetComponent<MeshRenderer>();
 	}
 
 	public virtual void Randomize()
