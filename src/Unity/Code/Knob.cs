@@ -31,14 +31,14 @@ public class Knob : MonoBehaviour {
 					Vector2 vec;			
 					if(newInteraction){
 						screenPos = Camera.main.WorldToScreenPoint(this.transform.position);
-						vec = (Vector2)screenPos;
+						vec = screenPos;
 						startAngle = - Mathf.Atan2(Input.mousePosition.y - vec.y, Input.mousePosition.x - vec.x) * 180 / Mathf.PI;
 						newInteraction = false;
 						dA = 0;
 					}
 
 					screenPos = Camera.main.WorldToScreenPoint(this.transform.position);
-					vec = (Vector2)screenPos;
+					vec = screenPos;
 
 					var angle = - Mathf.Atan2(Input.mousePosition.y - vec.y, Input.mousePosition.x - vec.x) * 180 / Mathf.PI;
 
