@@ -36,7 +36,7 @@ public class BossMeter : MonoBehaviour
 				productionCounter.SetColor(0);
 			}
 			meterLights.UpdateLights((int) reputation);
-			if (!(reputation >= 0))
+			if (reputation < 0)
 				gameController.Fired();
 		}
 	}

@@ -37,7 +37,7 @@ public class BossText : MonoBehaviour
 			if (status)
 			{
 				durationTimer = durationTimer + Time.deltaTime;
-				if (!(durationTimer < duration))
+				if (durationTimer >= duration)
 				{
 					durationTimer = 0;
 					HideText();
@@ -46,7 +46,7 @@ public class BossText : MonoBehaviour
 			else
 			{
 				delayTimer = delayTimer + Time.deltaTime;
-				if (!(delayTimer < delay))
+				if (delayTimer >= delay)
 				{
 					delayTimer = 0;
 					ShowText();

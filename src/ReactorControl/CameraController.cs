@@ -87,10 +87,10 @@ public class CameraController : MonoBehaviour
 			smoothedXRotation = Mathf.SmoothDamp(smoothedXRotation, xRotation, ref xRotationV, Smooth_coeff);
 			smoothedYRotation = Mathf.SmoothDamp(smoothedYRotation, yRotation, ref yRotationV, Smooth_coeff);
 			transform.rotation = Quaternion.Euler(smoothedXRotation, smoothedYRotation, 0);
-			if (!(cam.fieldOfView >= fovNormal))
+			if (cam.fieldOfView < fovNormal)
 			{
 				cam.fieldOfView = cam.fieldOfView + focusSpeed * Time.deltaTime;
-				if (!(cam.fieldOfView <= fovNormal))
+				if (cam.fieldOfView > fovNormal)
 					cam.fieldOfView = fovNormal;
 			}
 		}
@@ -100,10 +100,10 @@ public class CameraController : MonoBehaviour
 			transform.rotation = Quaternion.Slerp(transform.rotation, targetRot, rotateSpeed * Time.deltaTime);
 			yRotation = smoothedYRotation = transform.eulerAngles.y;
 			xRotation = smoothedXRotation = transform.eulerAngles.x;
-			if (!(cam.fieldOfView <= fovFocus))
+			if (cam.fieldOfView > fovFocus)
 			{
 				cam.fieldOfView = cam.fieldOfView - focusSpeed * Time.deltaTime;
-				if (!(cam.fieldOfView >= fovFocus))
+				if (cam.fieldOfView < fovFocus)
 					cam.fieldOfView = fovFocus;
 			}
 		}
@@ -112,7 +112,7 @@ public class CameraController : MonoBehaviour
 			transform.localPosition = startPos + UnityEngine.Random.insideUnitSphere * currentShake;
 			shakingTimer = shakingTimer + Time.deltaTime;
 			currentShake = currentShake - shakeAmount / shakeDuration * Time.deltaTime;
-			if (!(shakingTimer < shakeDuration))
+			if (shakingTimer >= shakeDuration)
 			{
 				shakingTimer = 0;
 				shaking = false;

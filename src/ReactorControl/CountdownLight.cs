@@ -44,7 +44,7 @@ public class CountdownLight : MonoBehaviour
 		if (status)
 		{
 			timer = timer + Time.deltaTime;
-			if (!(timer < duration))
+			if (timer >= duration)
 				SetOFF();
 		}
 	}

@@ -53,7 +53,7 @@ public class FireController : MonoBehaviour
 	public virtual void ReduceFire(int id)
 	{
 		firesSizes[id] = firesSizes[id] - extinguishRate * Time.deltaTime;
-		if (!(firesSizes[id] > 0))
+		if (firesSizes[id] <= 0)
 		{
 			firesSizes[id] = 0;
 			firesStatus[id] = false;
@@ -75,7 +75,7 @@ public class FireController : MonoBehaviour
 			if (!status)
 			{
 				activationTimer = activationTimer + Time.deltaTime;
-				if (!(activationTimer < activationTime))
+				if (activationTimer >= activationTime)
 				{
 					activationTimer = 0;
 					activationTime = UnityEngine.Random.Range(activationTimeMin, activationTimeMax);
@@ -85,7 +85,7 @@ public class FireController : MonoBehaviour
 			else
 			{
 				deathTimer = deathTimer + Time.deltaTime;
-				if (!(deathTimer < timeBeforeDeath))
+				if (deathTimer >= timeBeforeDeath)
 				{
 					cameraFire.emissionRate = 70;
 					uiController.OnFire();
@@ -105,7 +105,7 @@ public class FireController : MonoBehaviour
 				if (i - 1 >= 0)
 				{
 					firesSizes[i - 1] = firesSizes[i - 1] + Time.deltaTime;
-					if (!(firesSizes[i - 1] < fireSizeMax))
+					if (firesSizes[i - 1] >= fireSizeMax)
 					{
 						firesSizes[i - 1] = fireSizeMax;
 						firesStatus[i - 1] = true;
@@ -115,7 +115,7 @@ public class FireController : MonoBehaviour
 				if (i + 1 < firesSizes.Length)
 				{
 					firesSizes[i + 1] = firesSizes[i + 1] + Time.deltaTime;
-					if (!(firesSizes[i + 1] < fireSizeMax))
+					if (firesSizes[i + 1] >= fireSizeMax)
 					{
 						firesSizes[i + 1] = fireSizeMax;
 						firesStatus[i + 1] = true;

@@ -52,12 +52,12 @@ public class Flip : MonoBehaviour
 		Quaternion rot;
 		if (status == 0)
 		{
-			if (!(lever.transform.localRotation.x >= rotMin))
+			if (lever.transform.localRotation.x < rotMin)
 			{
 				rot = lever.transform.localRotation;
 				rot.x = lever.transform.localRotation.x + leverSpeed * Time.deltaTime;
 				lever.transform.localRotation = rot;
-				if (!(lever.transform.localRotation.x <= rotMin))
+				if (lever.transform.localRotation.x > rotMin)
 				{
 					rot = lever.transform.localRotation;
 					rot.x = rotMin;
@@ -65,12 +65,12 @@ public class Flip : MonoBehaviour
 				}
 			}
 		}
-		else if (!(lever.transform.localRotation.x <= rotMax))
+		else if (lever.transform.localRotation.x > rotMax)
 		{
 			rot = lever.transform.localRotation;
 			rot.x = lever.transform.localRotation.x - leverSpeed * Time.deltaTime;
 			lever.transform.localRotation = rot;
-			if (!(lever.transform.localRotation.x >= rotMax))
+			if (lever.transform.localRotation.x < rotMax)
 			{
 				rot = lever.transform.localRotation;
 				rot.x = rotMax;

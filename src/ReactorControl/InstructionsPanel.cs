@@ -141,10 +141,10 @@ public class InstructionsPanel : MonoBehaviour
 		if (!Game.paused)
 			if (status == 0)
 			{
-				if (!(timerDelay >= timeDelay))
+				if (timerDelay < timeDelay)
 				{
 					timerDelay = timerDelay + Time.deltaTime;
-					if (!(timerDelay < timeDelay))
+					if (timerDelay >= timeDelay)
 					{
 						timerDelay = 0;
 						timeDelay = UnityEngine.Random.Range(timeDelayMin, timeDelayMax);
@@ -153,7 +153,7 @@ public class InstructionsPanel : MonoBehaviour
 					}
 				}
 			}
-			else if (!(timer <= 0))
+			else if (timer > 0)
 			{
 				timer = timer - Time.deltaTime;
 				timerInt = (int) timer;
@@ -162,7 +162,7 @@ public class InstructionsPanel : MonoBehaviour
 					timerLast = timerInt;
 					countdownLight.SetON();
 				}
-				if (!(timer > 0))
+				if (timer <= 0)
 				{
 					DamageComponents();
 					ResetTimer();
