@@ -56,8 +56,4 @@ public class ColoredButton : MonoBehaviour
 	{
 		isOver = false;
 	}
-
-	public ColoredButton()
-	{
-	}
 }

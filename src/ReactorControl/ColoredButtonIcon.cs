@@ -24,8 +24,4 @@ public class ColoredButtonIcon : MonoBehaviour
 		rend.material = colorsMat[currentMaterial];
 		instructions.SetColoredButton(id, currentMaterial);
 	}
-
-	public ColoredButtonIcon()
-	{
-	}
 }

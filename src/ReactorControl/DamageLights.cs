@@ -40,8 +40,4 @@ public class DamageLights : MonoBehaviour
 		else
 			lightsRenderers[index].material = greenUnlitMat;
 	}
-
-	public DamageLights()
-	{
-	}
 }

@@ -24,8 +24,4 @@ public class Fire : MonoBehaviour
 	{
 		isOver = false;
 	}
-
-	public Fire()
-	{
-	}
 }

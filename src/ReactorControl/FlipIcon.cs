@@ -26,8 +26,4 @@ public class FlipIcon : MonoBehaviour
 			rend.material = inactiveMaterial;
 		instructions.SetFlip(id, status);
 	}
-
-	public FlipIcon()
-	{
-	}
 }
