@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 7 to 19: the control room, scene 1, reached from the menu's Start button.
+// The control room, scene 1, reached from the menu's Start button.
 public class ControlRoomTests : Play
 {
 	public ControlRoomTests () => StartGame ();

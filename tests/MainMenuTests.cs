@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 1 to 6: the main menu, scene 0.
+// The main menu, scene 0.
 public class MainMenuTests : Play
 {
 	[Fact]

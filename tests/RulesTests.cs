@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The rules that the control room's jobs rest on.
+// The rules that the control room's play rests on.
 public class RulesTests : Play
 {
 	public RulesTests () => StartGame ();
