@@ -64,8 +64,7 @@ public class MaintenancePanel : MonoBehaviour {
 	}
 
 	public virtual void CheckInstructions () {
-		bool incorrectInstructions = false;
-		incorrectInstructions = checkFlips();
+		bool incorrectInstructions = checkFlips();
 		if(!incorrectInstructions)
 			incorrectInstructions = checkKnob();
 		if(!incorrectInstructions)
